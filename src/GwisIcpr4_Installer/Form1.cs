@@ -194,13 +194,13 @@ namespace GwisIcpr4_Installer {
             } else {
                 if (dl != null && dl.Count > 0) {
                     for (int i = 0; i < dl.Count; i++) {
-                        pth = dl[i] + @"Program Files\ArcGIS";
+                        pth = Path.Combine(dl[i], "Program Files", "ArcGIS");
                         if (Directory.Exists(pth)) {
                             // ArcGIS Directory Found on a Drive - probably D:
-                            if (Directory.Exists(dl[i] + @"Program Files\ArcGIS\Pro\bin\Python")) {
+                            if (Directory.Exists(Path.Combine(dl[i], "Program Files", "ArcGIS", "Pro", "bin", "Python"))) {
                                 // ArcPro version installed on D Drive
-                                site = dl[i] + @"Program Files\ArcGIS\Pro\bin\Python\envs\" +
-                                    @"arcgispro-py3\Lib\site-packages";
+                                site = Path.Combine(dl[i], "Program Files", "ArcGIS", "Pro", "bin", "Python", "envs",
+                                    "arcgispro-py3", "Lib", "site-packages");
                                 if (Directory.Exists(site)) {
                                     foundSite = true;
                                     isPro = true;
@@ -216,7 +216,7 @@ namespace GwisIcpr4_Installer {
 
         public bool IsProDirectory(string InstallDir) {
             try {
-                if (Directory.Exists(InstallDir.ToUpper().Substring(0, 2) + @"\Program Files\ArcGIS\Pro")) {
+                if (Directory.Exists(Path.Combine(Path.GetPathRoot(InstallDir), "Program Files", "ArcGIS", "Pro"))) {
                     return true;
                 }
                 return false;
