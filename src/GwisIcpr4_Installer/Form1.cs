@@ -25,7 +25,7 @@ namespace GwisIcpr4_Installer {
             }
 
             PythonDir = pyDir;
-            InstallDir = pyDir + @"\GWIS_21";
+            InstallDir = Path.Combine(pyDir, "GWIS_21");
             textBox1.Text = pyDir;
 
             string js = "Administration Rights are Required to Successfully Install These Tools.";
@@ -47,7 +47,7 @@ namespace GwisIcpr4_Installer {
             DialogResult result = folderBrowserDialog1.ShowDialog();
             if (result == DialogResult.OK) {
                 PythonDir = folderBrowserDialog1.SelectedPath;
-                InstallDir = PythonDir + @"\GWIS_21";
+                InstallDir = Path.Combine(PythonDir, "GWIS_21");
                 textBox1.Text = PythonDir;
                 this.button_Install_A.Enabled = true;
             }
@@ -65,11 +65,11 @@ namespace GwisIcpr4_Installer {
                 }
             }
 
-            string appPath = Application.ExecutablePath.ToLower();
+            string appPath = Application.ExecutablePath;
             string pth = "";
             int ik = appPath.Length - 1;
             for (; ik > 0; ik--) {
-                if (appPath[ik] == @"\"[0]) {
+                if (appPath[ik] == Path.DirectorySeparatorChar) {
                     break;
                 }
             }
@@ -79,12 +79,12 @@ namespace GwisIcpr4_Installer {
             }
             appDirectory = pth;
 
-            pth += @"\GWIS_21.zip";
+            pth = Path.Combine(pth, "GWIS_21.zip");
             if (!System.IO.File.Exists(pth)) {
                 MessageBox.Show("GWIS_21.zip Not Found in Installer Directory", "Error");
                 return;
             }
-            string extractDir = appDirectory + @"\GWIS_21";
+            string extractDir = Path.Combine(appDirectory, "GWIS_21");
             if (Directory.Exists(extractDir)) {
                 try {
                     Directory.Delete(extractDir, true);
@@ -97,7 +97,7 @@ namespace GwisIcpr4_Installer {
             Directory.CreateDirectory(extractDir);
             Source_Directory = extractDir;
 
-            setupFile = PythonDir + @"\GWIS.pth";
+            setupFile = Path.Combine(PythonDir, "GWIS.pth");
             StreamWriter sw = File.CreateText(setupFile);
             sw.WriteLine("import sys;d=r\"" + InstallDir + "\";sys.path.append(d)");
             sw.Close();
@@ -145,8 +145,8 @@ namespace GwisIcpr4_Installer {
                 Directory.CreateDirectory(InstallDir);
 
                 foreach (string file in this.sourceFileList) {
-                    source = Source_Directory + "\\" + file;
-                    destination = InstallDir + "\\" + file;
+                    source = Path.Combine(Source_Directory, file);
+                    destination = Path.Combine(InstallDir, file);
                     System.IO.File.Copy(source, destination, true);
                 }
 
