@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
-using System.Linq;
 using System.Windows.Forms;
 
 namespace GwisIcpr4_Installer {
@@ -28,22 +27,22 @@ namespace GwisIcpr4_Installer {
             InstallDir = Path.Combine(pyDir, "GWIS_21");
             textBox1.Text = pyDir;
 
-            string js = "Administration Rights are Required to Successfully Install These Tools.";
-            js += Environment.NewLine;
-            js += Environment.NewLine;
-            js = js + "First Select the ArcGIS " + "\"" + "site-packages" + "\"" + " directory" + Environment.NewLine +
+            string message = "Administration Rights are Required to Successfully Install These Tools.";
+            message += Environment.NewLine;
+            message += Environment.NewLine;
+            message = message + "First Select the ArcGIS " + "\"" + "site-packages" + "\"" + " directory" + Environment.NewLine +
                 "where the Stormwise library needs to be installed.";
-            js += Environment.NewLine;
+            message += Environment.NewLine;
             if (foundSite) {
-                js += Environment.NewLine;
-                js = js + "Current directory found is: " + Environment.NewLine + pyDir;
+                message += Environment.NewLine;
+                message = message + "Current directory found is: " + Environment.NewLine + pyDir;
                 this.button_Install_A.Enabled = true;
             }
-            this.richTextBox1.Text = js;
+            this.richTextBox1.Text = message;
         }
 
         private void button_PythonPicker_Click(object sender, EventArgs e) {
-            System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1 = new System.Windows.Forms.FolderBrowserDialog();
+            FolderBrowserDialog folderBrowserDialog1 = new FolderBrowserDialog();
             DialogResult result = folderBrowserDialog1.ShowDialog();
             if (result == DialogResult.OK) {
                 PythonDir = folderBrowserDialog1.SelectedPath;
@@ -80,7 +79,7 @@ namespace GwisIcpr4_Installer {
             appDirectory = pth;
 
             pth = Path.Combine(pth, "GWIS_21.zip");
-            if (!System.IO.File.Exists(pth)) {
+            if (!File.Exists(pth)) {
                 MessageBox.Show("GWIS_21.zip Not Found in Installer Directory", "Error");
                 return;
             }
@@ -102,7 +101,7 @@ namespace GwisIcpr4_Installer {
             sw.WriteLine("import sys;d=r\"" + InstallDir + "\";sys.path.append(d)");
             sw.Close();
 
-            if (System.IO.File.Exists(pth)) {
+            if (File.Exists(pth)) {
                 try {
                     string extractRoot = Path.GetFullPath(extractDir);
                     if (!extractRoot.EndsWith(Path.DirectorySeparatorChar.ToString())) {
@@ -147,13 +146,13 @@ namespace GwisIcpr4_Installer {
                 foreach (string file in this.sourceFileList) {
                     source = Path.Combine(Source_Directory, file);
                     destination = Path.Combine(InstallDir, file);
-                    System.IO.File.Copy(source, destination, true);
+                    File.Copy(source, destination, true);
                 }
 
                 if (!this.checkBox_Pro.Checked) {
                     source = InstallDir + @"\iccsv_P2.py";
                     destination = InstallDir + @"\iccsv.py";
-                    System.IO.File.Copy(source, destination, true);
+                    File.Copy(source, destination, true);
                 }
                 
                 this.richTextBox1.Text = "INSTALLATION COMPLETE";
